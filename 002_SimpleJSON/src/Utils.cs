@@ -1,0 +1,29 @@
+/*
+ * Scales coordinates from an 800×480 layout to the current screen; for example, getX(400) on a
+ * 1920-wide screen gives 960.
+ */
+using UnityEngine;
+public class Utils
+{
+	public Utils()
+	{
+
+	}
+	public static float getX(float valX)
+	{
+		float myValX = ((float)(valX / 800) * 100);
+		return  ((myValX / 100) * Screen.width);
+	}
+	
+	public static float getY(float valY)
+	{
+		float myValY = ((float)(valY / 480) * 100);
+		return ((myValY / 100) * Screen.height);
+	}
+	
+	public bool isBackKeyPressed()
+	{
+		return Input.GetKeyDown(KeyCode.Escape);
+	}
+
+}

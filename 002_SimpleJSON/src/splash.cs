@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Xml.Serialization;
+
+public class splash : MonoBehaviour {
+		
+	// Use this for initialization
+	void Start () {
+		GoogleAnalytics.instance.LogScreen("Splash");
+		
+		StartCoroutine("Delay");
+		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+
+	}
+	
+	IEnumerator Delay()
+	{
+		yield return new WaitForSeconds(10f);
+		Application.LoadLevel("Main Menu");
+	
+	}
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
