@@ -113,6 +113,7 @@ namespace Example
 
         void Click(string name)
         {
+            Frame(null);
             var o = Scenes.Find(name);
             var button = o != null && o.activeInHierarchy ? o.GetComponent<Button>() : null;
             if (button == null) { Console.WriteLine("no button " + name); return; }

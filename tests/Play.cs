@@ -9,7 +9,7 @@ using Xunit;
 
 public class Play
 {
-    readonly StringWriter output = new StringWriter();
+    public readonly StringWriter output = new StringWriter();
     public readonly Game game;
 
     public Play(string platform = null, string screen = null)
@@ -27,4 +27,25 @@ public class Play
     }
 
     public static GameObject Object(string name) { return Scenes.Find(name); }
+
+    /// <summary>A new run through the splash and the menu's Play into the level selection.</summary>
+    public static Play AtLevelSelection(int unlocked = 0)
+    {
+        var play = new Play();
+        if (unlocked > 0) PlayerPrefs.SetInt("UnlockedLevel", unlocked);
+        play.Do("wait 10.1", "click Play", "wait 2.1");
+        return play;
+    }
+
+    /// <summary>A new run with the prefs a level leaves, in the scene the level loads.</summary>
+    public static Play After(string scene, string gameOver, int level, int unlocked = 1)
+    {
+        var play = new Play();
+        PlayerPrefs.SetString("GameOver", gameOver);
+        PlayerPrefs.SetInt("Level", level);
+        PlayerPrefs.SetInt("UnlockedLevel", unlocked);
+        play.output.GetStringBuilder().Clear();
+        Player.Load(scene);
+        return play;
+    }
 }
