@@ -35,7 +35,7 @@ public class touchrace : MonoBehaviour {
 			if (Physics.Raycast (myRay, out hit)) {
 				if(Input.GetTouch(i).phase == TouchPhase.Began && hit.collider.gameObject ==this.gameObject)
 			{
-				GameObject.Find("Parking").SetActive(false);
+				if (GameObject.Find("Parking")) GameObject.Find("Parking").SetActive(false);
 				
 				GetComponent<SpriteRenderer>().color= new Color(1f, 1f, 1f, 0.3f);
 			
