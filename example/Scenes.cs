@@ -183,6 +183,8 @@ namespace Example
         // each 80 long: indi at 40, the sign at 140, indi2 at 160, indi3 at 260 ... indi7 at 660,
         // and a stopSign at the end of indi7. The cars wait behind the carrier and drive onto it
         // from the back; at a station they drive off towards -z, over a row of endPosition markers.
+        // Station triggers lie low, under the carrier's markers, so that a car's ray down meets
+        // the marker first; waypoints stand at the train's height, under the rays it casts ahead.
         static void Level(int level)
         {
             var hudCamera = Obj("Hud Camera", null, 1000, 1000, -10).AddComponent<Camera>();
@@ -243,8 +245,8 @@ namespace Example
             train.next1 = Path("next1", 350, 0, 450, 0, 550, 0, 650, 0, 760, 0);
             train.uiSprites = Enumerable.Range(1, 7).Select(i => Animated("stationSprite" + i, hud, -8 + 2 * i, -4.7f)).ToArray();
             train.controls = new[] { Hide(Obj("control1", hud, -2, 2.5f, 0)).transform, Hide(Obj("control2", hud, 2, 2.5f, 0)).transform };
-            for (int i = 1; i <= 7; i++) Box(i == 1 ? "indi" : "indi" + i, null, 80 + 100 * (i - 1) + (i > 1 ? 20 : 0), 0.5f, 0, 80, 0.4f, 2, i == 1 ? "indi" : "indi" + i, true);
-            Animated("stopSignBoard", Box("sign", null, 140, 0.5f, 0, 2, 0.4f, 2, "sign", true).transform, 0, 3);
+            for (int i = 1; i <= 7; i++) Box(i == 1 ? "indi" : "indi" + i, null, 80 + 100 * (i - 1) + (i > 1 ? 20 : 0), 0.41f, 0, 80, 0.22f, 2, i == 1 ? "indi" : "indi" + i, true);
+            Animated("stopSignBoard", Box("sign", null, 140, 0.41f, 0, 2, 0.22f, 2, "sign", true).transform, 0, 3);
             Box("stopSign", null, 738.5f, 1, 0, 1, 3, 4, "stopSign");
             train.signals = new[] { Obj("signal1", null, 60, 3, -2), Obj("signal2", null, 150, 3, -2) };
             foreach (var signal in train.signals)
@@ -280,7 +282,7 @@ namespace Example
             var carrier = Obj("carrier", cab.transform, 0, 0, -3);
             int cars = CarCount(level);
             float rear = -3 - 2.5f * (cars - 1);
-            for (int i = 0; i < cars; i++) Box("startPosition", carrier.transform, 0, -0.55f, -2.5f * i, 2, 0.1f, 2, "startPosition");
+            for (int i = 0; i < cars; i++) Box("startPosition", carrier.transform, 0, -0.4f, -2.5f * i, 2, 0.1f, 2, "startPosition");
             // The Truck comes last, as DriveScript hands its wheels' turn to rotate_me through a pref
             // that every car writes in turn while the Truck is the vehicle.
             foreach (int i in Enumerable.Range(0, cars).OrderBy(i => Cars[i] == "Truck"))

@@ -3,8 +3,6 @@ using Xunit;
 
 public class GameOverTests
 {
-    static string Text(string name) { return Play.Object(name).GetComponent<TextMesh>().text; }
-
     [Theory]
     [InlineData("TimeUp", "timeUp")]
     [InlineData("Crash", "crash")]
@@ -12,9 +10,9 @@ public class GameOverTests
     {
         var play = Play.After("Game Over", gameOver, 4);
         string output = play.Do("wait 0.02");
-        Assert.Contains("analytics: screen " + gameOver + "4\nsound: gameOver", output.Replace("\r", ""));
-        Assert.Equal("0", Text("earning"));
-        Assert.Equal("0sec", Text("time"));
+        Assert.Contains("analytics: screen " + gameOver + "4\nsound: gameOver", output);
+        Assert.Equal("0", Play.Text("earning"));
+        Assert.Equal("0sec", Play.Text("time"));
         Assert.True(Play.Object(panel).activeSelf);
         Assert.False(Play.Object("Next").activeSelf);
     }
@@ -25,11 +23,11 @@ public class GameOverTests
         var play = Play.After("Game Over", "LevelComplete", 3, 3);
         PlayerPrefs.SetInt("TotalEarning", 400);
         PlayerPrefs.SetInt("Timeee", 180);
-        Assert.Contains("analytics: screen LevelComplete3\nsound: levelComplete", play.Do("wait 0.02").Replace("\r", ""));
+        Assert.Contains("analytics: screen LevelComplete3\nsound: levelComplete", play.Do("wait 0.02"));
         Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevel"));
-        Assert.Equal("180sec", Text("time"));
-        Assert.Equal("400", Text("earning"));
-        Assert.Equal(" $ 400", Text("totalEarning"));
+        Assert.Equal("180sec", Play.Text("time"));
+        Assert.Equal("400", Play.Text("earning"));
+        Assert.Equal(" $ 400", Play.Text("totalEarning"));
         Assert.True(Play.Object("levelComplete").activeSelf && Play.Object("Next").activeSelf);
     }
 
@@ -38,7 +36,7 @@ public class GameOverTests
     {
         Play.After("Game Over", "LevelComplete", 3, 7).Do("wait 0.02");
         Assert.Equal(7, PlayerPrefs.GetInt("UnlockedLevel"));
-        Assert.Equal("", Text("time"));
+        Assert.Equal("", Play.Text("time"));
         Assert.True(Play.Object("Next").activeSelf);
     }
 
@@ -66,14 +64,14 @@ public class GameOverTests
         Assert.True(Play.Object("loading").activeSelf);
         Assert.Equal(5, PlayerPrefs.GetInt("Level"));
         Assert.DoesNotContain("load Level5", output);
-        Assert.Contains("ad: show interstitial\nad: load ad\nload Level5", play.Do("wait 0.1").Replace("\r", ""));
+        Assert.Contains("ad: show interstitial\nad: load ad\nload Level5", play.Do("wait 0.1"));
     }
 
     [Fact]
     public void RestartLoadsTheSameLevelAfterTheInterstitial()
     {
         var play = Play.After("Game Over", "Crash", 4);
-        Assert.Contains("ad: show interstitial\nad: load ad\nload Level4", play.Do("click Restart", "wait 2").Replace("\r", ""));
+        Assert.Contains("ad: show interstitial\nad: load ad\nload Level4", play.Do("click Restart", "wait 2"));
         Assert.Equal(4, PlayerPrefs.GetInt("Level"));
     }
 }

@@ -25,7 +25,7 @@ public class MenuTests
     {
         var play = new Play();
         string output = play.Do("wait 10.1");
-        Assert.Contains("ad: load interstitial\nanalytics: screen Main Menu", output.Replace("\r", ""));
+        Assert.Contains("ad: load interstitial\nanalytics: screen Main Menu", output);
         Assert.Equal(1, PlayerPrefs.GetInt("Vehicle"));
         Assert.True(Play.Object("soundOn").activeSelf);
         Assert.False(Play.Object("soundOff").activeSelf);
@@ -39,7 +39,7 @@ public class MenuTests
         Assert.False(Play.Object("WelbeVel_banner").activeSelf);
         Assert.True(Play.Object("loading").activeSelf);
         Assert.DoesNotContain("load Level Selection", output);
-        Assert.Contains("ad: show interstitial\nad: load ad\nload Level Selection", play.Do("wait 0.1").Replace("\r", ""));
+        Assert.Contains("ad: show interstitial\nad: load ad\nload Level Selection", play.Do("wait 0.1"));
     }
 
     [Fact]
@@ -77,7 +77,7 @@ public class MenuTests
     public void FeedbackMakesTheAndroidEmailCall()
     {
         string output = AtMenu().Do("click Feedback");
-        Assert.Contains("android: com.oas.emailcompose.EmailActivity.instance()\n", output.Replace("\r", ""));
+        Assert.Contains("android: com.oas.emailcompose.EmailActivity.instance()\n", output);
         Assert.Matches("android: com.oas.emailcompose.EmailActivity.instance\\(\\).sendEmail\\(\"[^\"]+\", \"com\\.galbenia\\.[a-z]+\", \" 1, 1.0 \", \"support@mail.example\"\\)", output);
     }
 }

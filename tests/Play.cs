@@ -9,7 +9,7 @@ using Xunit;
 
 public class Play
 {
-    public readonly StringWriter output = new StringWriter();
+    readonly StringWriter output = new StringWriter();
     public readonly Game game;
 
     public Play(string platform = null, string screen = null)
@@ -18,13 +18,61 @@ public class Play
         game = new Game(platform, screen);
     }
 
+    /// <summary>Everything printed since the run began.</summary>
+    public string All { get { return output.ToString().Replace("\r", ""); } }
+
     /// <summary>Runs the actions and returns what they printed.</summary>
     public string Do(params string[] actions)
     {
-        output.GetStringBuilder().Clear();
+        int start = output.GetStringBuilder().Length;
         foreach (var a in actions) game.Do(a);
-        return output.ToString();
+        return output.ToString().Substring(start).Replace("\r", "");
     }
+
+    /// <summary>A new run from the splash into the level, unlocked for it.</summary>
+    public static Play InLevel(int level, string platform = null, string screen = null)
+    {
+        var play = new Play(platform, screen);
+        PlayerPrefs.SetInt("UnlockedLevel", level);
+        play.Do("wait 10.1", "click Play", "wait 2.1");
+        if (level > 10) play.Do("tap right");
+        play.Do("click Level" + level, "wait 0.02");
+        return play;
+    }
+
+    /// <summary>Drives each of the level's cars onto the carrier, until the train is the vehicle.</summary>
+    public Play Loaded()
+    {
+        for (int i = 0; i < 40 && PlayerPrefs.GetInt("Vehicle") != 1; i++) Do("hold race 3");
+        return this;
+    }
+
+    /// <summary>Runs the loaded train to the first station and holds it there while the passengers board.</summary>
+    public Play Boarded()
+    {
+        Do("hold race 8", "wait 4", "hold brake 4");
+        return this;
+    }
+
+    /// <summary>Runs the train on from the first station into the second, and stops it there.</summary>
+    public Play AtSecondStation()
+    {
+        Do("hold race 10", "wait 19", "hold brake 2");
+        return this;
+    }
+
+    /// <summary>Runs the action until the condition holds, a hundred times at the most.</summary>
+    public string Until(Func<bool> condition, string action)
+    {
+        string output = "";
+        for (int i = 0; i < 100 && !condition(); i++) output += Do(action);
+        Assert.True(condition());
+        return output;
+    }
+
+    public static T Script<T>(string name) { return Object(name).GetComponent<T>(); }
+    public static string Text(string name) { return Script<TextMesh>(name).text; }
+    public static string Playing(string name) { return Script<Animation>(name).playing; }
 
     public static GameObject Object(string name) { return Scenes.Find(name); }
 
@@ -44,7 +92,6 @@ public class Play
         PlayerPrefs.SetString("GameOver", gameOver);
         PlayerPrefs.SetInt("Level", level);
         PlayerPrefs.SetInt("UnlockedLevel", unlocked);
-        play.output.GetStringBuilder().Clear();
         Player.Load(scene);
         return play;
     }
