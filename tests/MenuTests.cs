@@ -32,6 +32,15 @@ public class MenuTests
     }
 
     [Fact]
+    public void MenuOpenedMutedShowsTheSoundOffIcon()
+    {
+        var play = AtMenu();
+        Assert.Contains("load Main Menu", play.Do("click soundOn", "click Play", "wait 2.1", "tap back", "wait 0.02"));
+        Assert.False(Play.Object("soundOn").activeSelf);
+        Assert.True(Play.Object("soundOff").activeSelf);
+    }
+
+    [Fact]
     public void PlayHidesTheBannerShowsLoadingAndOpensLevelSelectionTwoSecondsLater()
     {
         var play = AtMenu();
