@@ -151,7 +151,7 @@ namespace Example
             return source;
         }
 
-        /// <summary>A path of waypoint triggers, one child each, low enough for rays to pass over.</summary>
+        /// <summary>A path of waypoint triggers, one child each, low enough for the rays cast ahead to pass over.</summary>
         static Transform Path(string name, params float[] xz)
         {
             var path = Obj(name, null, 0, 0, 0).transform;
@@ -159,7 +159,7 @@ namespace Example
             return path;
         }
 
-        /// <summary>A traffic car looping a square of its own paths that starts at (x, z).</summary>
+        /// <summary>A traffic car looping its own three paths round a rectangle from (x, z).</summary>
         static void Traffic<T>(string name, float x, float z, float size) where T : MonoBehaviour, new()
         {
             var car = Box(name, null, x, 1, z + 5, 1.5f, 1, 1.5f, "Traffic");
@@ -171,10 +171,10 @@ namespace Example
         }
 
         /// <summary>Vehicles 2 to 9 by the names the scripts find them by.</summary>
-        public static readonly string[] Cars = { "Passied", "Lolvo", "Lingo", "Van", "Tractor", "QuadBike", "Truck", "SUV" };
+        static readonly string[] Cars = { "Passied", "Lolvo", "Lingo", "Van", "Tractor", "QuadBike", "Truck", "SUV" };
 
         /// <summary>The level's cars: as many as checkLevels lets the level choose.</summary>
-        public static int CarCount(int level)
+        static int CarCount(int level)
         {
             return level == 1 ? 1 : level <= 4 ? 2 : level <= 7 ? 3 : level <= 10 ? 4 : level <= 12 ? 5 : level <= 14 ? 6 : level <= 16 ? 7 : 8;
         }

@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
     }
 
     public class Collider : Component
@@ -85,7 +84,6 @@ namespace UnityEngine
                 if (near > far || near <= 0 || near > maxDistance) continue;
                 maxDistance = near;
                 hit.collider = c;
-                hit.distance = near;
                 hit.point = origin + d * near;
             }
             return hit.collider != null;

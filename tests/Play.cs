@@ -54,13 +54,6 @@ public class Play
         return this;
     }
 
-    /// <summary>Runs the train on from the first station into the second, and stops it there.</summary>
-    public Play AtSecondStation()
-    {
-        Do("hold race 10", "wait 19", "hold brake 2");
-        return this;
-    }
-
     /// <summary>Runs the action until the condition holds, a hundred times at the most.</summary>
     public string Until(Func<bool> condition, string action)
     {
