@@ -83,10 +83,7 @@ namespace Example
             if (Player.quit) return;
             set?.Invoke();
             Player.Frame();
-            Input.mouseButtonDown = Input.mouseButtonUp = false;
-            Input.touches = new Touch[0];
-            Input.keysHeld.Clear();
-            Input.keysDown.Clear();
+            Input.Clear();
         }
 
         void Frames(float seconds, Action set)

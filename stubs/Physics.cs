@@ -156,7 +156,7 @@ namespace UnityEngine
         public static Touch[] touches = new Touch[0];
         public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 
-        internal static void Clear()
+        public static void Clear()
         {
             mouseButtonDown = mouseButtonUp = false;
             touches = new Touch[0];
