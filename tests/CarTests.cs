@@ -38,6 +38,7 @@ public class CarTests
     [InlineData(16, 8, 0, 1)]
     [InlineData(20, 9, 0, 1)]
     [InlineData(6, 2, 3, 4)]
+    [InlineData(1, 2, 3, 1)]
     public void ChecklevelsMovesToTheNextVehicleOfTheLevelsRange(int level, int vehicle, int flagged, int next)
     {
         Play.After("Level" + level, "0000", level);

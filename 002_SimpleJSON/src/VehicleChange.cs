@@ -104,9 +104,9 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==2){
 					unlock.SetActive(true);
 				}
-				// The reset runs only on the accepting path, so the flag for the wrap value itself
-				// (Vehicle3 here) must read 0 for the wrap to happen.
-				if(PlayerPrefs.GetInt("Vehicle")==3){
+				// The reset runs only on the accepting path; it also takes a vehicle past the wrap
+				// value, which the recursion reaches when the flag for the wrap value is nonzero.
+				if(PlayerPrefs.GetInt("Vehicle")>=3){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				// change is set to 1 each time a vehicle is accepted; this method never clears it.
@@ -127,7 +127,7 @@ public class VehicleChange : MonoBehaviour {
 			if(PlayerPrefs.GetInt("indi")==2){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==4){
+				if(PlayerPrefs.GetInt("Vehicle")>=4){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -145,7 +145,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==3){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==4){
+				if(PlayerPrefs.GetInt("Vehicle")>=4){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -161,7 +161,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==3){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==4){
+				if(PlayerPrefs.GetInt("Vehicle")>=4){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -178,7 +178,7 @@ public class VehicleChange : MonoBehaviour {
 					unlock.SetActive(true);
 				}
 				// With wrap value 5, levels 5 to 7 cycle through vehicles 1 to 4.
-				if(PlayerPrefs.GetInt("Vehicle")==5){
+				if(PlayerPrefs.GetInt("Vehicle")>=5){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -194,7 +194,7 @@ public class VehicleChange : MonoBehaviour {
 			if(PlayerPrefs.GetInt("indi")==4){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==5){
+				if(PlayerPrefs.GetInt("Vehicle")>=5){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -211,7 +211,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==4){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==5){
+				if(PlayerPrefs.GetInt("Vehicle")>=5){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -227,7 +227,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==4){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==6){
+				if(PlayerPrefs.GetInt("Vehicle")>=6){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -243,7 +243,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==4){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==6){
+				if(PlayerPrefs.GetInt("Vehicle")>=6){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -259,7 +259,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==5){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==6){
+				if(PlayerPrefs.GetInt("Vehicle")>=6){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -275,7 +275,7 @@ public class VehicleChange : MonoBehaviour {
 			if(PlayerPrefs.GetInt("indi")==5){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==7){
+				if(PlayerPrefs.GetInt("Vehicle")>=7){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -292,7 +292,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==5){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==7){
+				if(PlayerPrefs.GetInt("Vehicle")>=7){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -308,7 +308,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==5){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==8){
+				if(PlayerPrefs.GetInt("Vehicle")>=8){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -324,7 +324,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==6){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==8){
+				if(PlayerPrefs.GetInt("Vehicle")>=8){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -340,7 +340,7 @@ public class VehicleChange : MonoBehaviour {
 			if(PlayerPrefs.GetInt("indi")==6){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==9){
+				if(PlayerPrefs.GetInt("Vehicle")>=9){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -357,7 +357,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==6){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==9){
+				if(PlayerPrefs.GetInt("Vehicle")>=9){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -373,7 +373,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==6){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==10){
+				if(PlayerPrefs.GetInt("Vehicle")>=10){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -389,7 +389,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==7){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==10){
+				if(PlayerPrefs.GetInt("Vehicle")>=10){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -405,7 +405,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==7){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==10){
+				if(PlayerPrefs.GetInt("Vehicle")>=10){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);
@@ -423,7 +423,7 @@ public class VehicleChange : MonoBehaviour {
 				if(PlayerPrefs.GetInt("indi")==7){
 					unlock.SetActive(true);
 				}
-				if(PlayerPrefs.GetInt("Vehicle")==10){
+				if(PlayerPrefs.GetInt("Vehicle")>=10){
 				PlayerPrefs.SetInt("Vehicle", 1);
 				}
 				PlayerPrefs.SetInt("change", 1);

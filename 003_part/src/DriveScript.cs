@@ -79,7 +79,7 @@ public class DriveScript : MonoBehaviour {
             Debug.DrawLine(transform.position, hit.point, Color.red);
             if (hit.collider.gameObject.tag == "startPosition")
             {
-                gameObject.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                gameObject.transform.localRotation = Quaternion.identity;
                 Debug.Log("Carrier");
                 transform.parent = hit.collider.transform.parent;
                gameObject.rigidbody.useGravity = false;
@@ -215,7 +215,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 3)
+                if (PlayerPrefs.GetInt("Vehicle") >= 3)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -232,7 +232,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 4)
+                if (PlayerPrefs.GetInt("Vehicle") >= 4)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -248,7 +248,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 4)
+                if (PlayerPrefs.GetInt("Vehicle") >= 4)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -265,7 +265,7 @@ public class DriveScript : MonoBehaviour {
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
 
-                if (PlayerPrefs.GetInt("Vehicle") == 4)
+                if (PlayerPrefs.GetInt("Vehicle") >= 4)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -283,7 +283,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 5)
+                if (PlayerPrefs.GetInt("Vehicle") >= 5)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -300,7 +300,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 5)
+                if (PlayerPrefs.GetInt("Vehicle") >= 5)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -316,7 +316,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 5)
+                if (PlayerPrefs.GetInt("Vehicle") >= 5)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -333,7 +333,7 @@ public class DriveScript : MonoBehaviour {
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
 
-                if (PlayerPrefs.GetInt("Vehicle") == 6)
+                if (PlayerPrefs.GetInt("Vehicle") >= 6)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -349,7 +349,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 6)
+                if (PlayerPrefs.GetInt("Vehicle") >= 6)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -366,7 +366,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 6)
+                if (PlayerPrefs.GetInt("Vehicle") >= 6)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -383,7 +383,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 7)
+                if (PlayerPrefs.GetInt("Vehicle") >= 7)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -399,7 +399,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 7)
+                if (PlayerPrefs.GetInt("Vehicle") >= 7)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -414,7 +414,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 8)
+                if (PlayerPrefs.GetInt("Vehicle") >= 8)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -430,7 +430,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 8)
+                if (PlayerPrefs.GetInt("Vehicle") >= 8)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -445,7 +445,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 9)
+                if (PlayerPrefs.GetInt("Vehicle") >= 9)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -462,7 +462,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 9)
+                if (PlayerPrefs.GetInt("Vehicle") >= 9)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -479,7 +479,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 10)
+                if (PlayerPrefs.GetInt("Vehicle") >= 10)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -495,7 +495,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 10)
+                if (PlayerPrefs.GetInt("Vehicle") >= 10)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -512,7 +512,7 @@ public class DriveScript : MonoBehaviour {
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
 
-                if (PlayerPrefs.GetInt("Vehicle") == 10)
+                if (PlayerPrefs.GetInt("Vehicle") >= 10)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
@@ -530,7 +530,7 @@ public class DriveScript : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", PlayerPrefs.GetInt("Vehicle") + 1);
             if (PlayerPrefs.GetInt("Vehicle" + PlayerPrefs.GetInt("Vehicle").ToString()) == 0)
             {
-                if (PlayerPrefs.GetInt("Vehicle") == 10)
+                if (PlayerPrefs.GetInt("Vehicle") >= 10)
                     PlayerPrefs.SetInt("Vehicle", 1);
 
                 PlayerPrefs.SetInt("change", 1);
