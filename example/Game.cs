@@ -1,6 +1,6 @@
 // The host's part: starts the game at "Splash", turns the player's actions into input frame by
-// frame, and shows objects and prefs. Actions: tap NAME, hold NAME SECONDS, click NAME,
-// key KEY [SECONDS], wait SECONDS, look NAME, prefs.
+// frame, and shows objects and prefs. Actions: tap NAME, hold NAME SECONDS, slide NAME SECONDS,
+// click NAME, key KEY [SECONDS], wait SECONDS, look NAME, prefs.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -64,6 +64,7 @@ namespace Example
             {
                 case "tap": Press(rest, 0); break;
                 case "hold": Press(allButLast, last); break;
+                case "slide": Press(allButLast, last, true); break;
                 case "click": Click(rest); break;
                 case "key": Key(words.Length > 2 ? words[1] : rest, last); break;
                 case "wait": Frames(last, null); break;
@@ -91,8 +92,9 @@ namespace Example
             for (int i = Count(seconds); i > 0; i--) Frame(set);
         }
 
-        /// <summary>A finger and the mouse button go down on the object, stay for the seconds, and come up.</summary>
-        void Press(string name, float seconds)
+        /// <summary>A finger and the mouse button go down on the object, stay for the seconds, and come up,
+        /// there or, when it slides, in the middle of the screen.</summary>
+        void Press(string name, float seconds, bool slide = false)
         {
             var o = Scenes.Find(name);
             if (o == null) { Console.WriteLine("no " + name); return; }
@@ -105,6 +107,11 @@ namespace Example
             };
             Frame(() => { touch(TouchPhase.Began)(); Input.mouseButtonDown = true; });
             Frames(seconds, touch(TouchPhase.Stationary));
+            if (slide)
+            {
+                p = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+                Frame(touch(TouchPhase.Moved));
+            }
             Frame(() => { touch(TouchPhase.Ended)(); Input.mouseButtonUp = true; });
         }
 

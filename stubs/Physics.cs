@@ -144,6 +144,7 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
+        public int fingerId;
     }
 
     public enum KeyCode { Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }

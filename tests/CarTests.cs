@@ -100,6 +100,20 @@ public class CarTests
         Assert.False(drive.raceOn);
     }
 
+    [Theory]
+    [InlineData("race")]
+    [InlineData("brake")]
+    [InlineData("raceOn")]
+    public void APedalLetsGoWhenTheFingerSlidesOffItBeforeLifting(string pedal)
+    {
+        var play = Play.InLevel(1);
+        var drive = Play.Object("Passied").GetComponent<DriveScript>();
+        play.Do("slide " + pedal + " 0.2");
+        Assert.Equal(0, drive.accelerator);
+        Assert.False(drive.raceOn);
+        Assert.Equal(1, Play.Object(pedal).GetComponent<SpriteRenderer>().color.a);
+    }
+
     [Fact]
     public void OnTheEditorTheArrowKeysDriveAndSteerAndSpaceBrakes()
     {

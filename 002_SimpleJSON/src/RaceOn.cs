@@ -7,6 +7,7 @@ public class RaceOn : MonoBehaviour
     private Ray myRay;
     public Touch touch;
     private int myTouchCount;
+    private int fingerId = -1;
     [HideInInspector]
     public GameObject Vehicle;
     [HideInInspector]
@@ -33,6 +34,7 @@ public class RaceOn : MonoBehaviour
                 {
                     if (hit.collider.gameObject == gameObject)
                     {
+                        fingerId = touch.fingerId;
                         gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.3f);
                         driveScript.raceOn = true;
                         driveScript.accelerator = 1;
@@ -40,10 +42,11 @@ public class RaceOn : MonoBehaviour
                 }
             }
 
-            if (Input.GetTouch(i).phase == TouchPhase.Ended)
+            if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
             {
-                if (hit.collider != null && hit.collider.gameObject == gameObject)
+                if (touch.fingerId == fingerId)
                 {
+                    fingerId = -1;
                     gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1f);
                     driveScript.accelerator = 0;
                     driveScript.raceOn = false;

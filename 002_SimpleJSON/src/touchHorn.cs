@@ -8,6 +8,7 @@ public class touchHorn : MonoBehaviour {
 	Ray myRay;
 	public Touch touch;
 	int myTouchCount;
+	int fingerId = -1;
 	public AudioClip adio;
 	void Start () {
 	
@@ -24,15 +25,17 @@ public class touchHorn : MonoBehaviour {
 				myRay = Camra.ScreenPointToRay (touch.position);
 				if (Physics.Raycast (myRay, out hit) ) {
 					if (hit.collider.gameObject == this.gameObject) {
+						fingerId = touch.fingerId;
 						GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 0.3f);
 						gameObject.GetComponent<AudioSource> ().PlayOneShot(adio);}
 				
 				}
 				}
 			
-			if (Input.GetTouch(i).phase == TouchPhase.Ended)
+			if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
 			{
-			if (hit.collider != null && hit.collider.gameObject == this.gameObject) {
+			if (touch.fingerId == fingerId) {
+				fingerId = -1;
 						GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 1f);
 				GetComponent<AudioSource> ().Stop();
 				}

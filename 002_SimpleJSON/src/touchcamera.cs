@@ -8,6 +8,7 @@ public class touchcamera : MonoBehaviour {
 	Ray myRay;
 	public Touch touch;
 	int myTouchCount;
+	int fingerId = -1;
 	public AudioClip adio;
 	void Start () {
 		
@@ -24,10 +25,15 @@ public class touchcamera : MonoBehaviour {
 			{
 				myRay = Camra.ScreenPointToRay (touch.position);
 				if (Physics.Raycast (myRay, out hit) && hit.collider.gameObject ==this.gameObject) {
+				fingerId = touch.fingerId;
 				GetComponent<SpriteRenderer>().color= new Color(1f, 1f, 1f, 0.3f);
 			}
 			}
-			if (Input.GetTouch (i).phase == TouchPhase.Ended && hit.collider != null && hit.collider.gameObject ==this.gameObject) {
+			if (Input.GetTouch (i).phase == TouchPhase.Canceled && touch.fingerId == fingerId) {
+				fingerId = -1;
+			}
+			if (Input.GetTouch (i).phase == TouchPhase.Ended && touch.fingerId == fingerId) {
+				fingerId = -1;
 				GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 1f);
 				if(PlayerPrefs.GetInt("cam") == 0)
 					{

@@ -9,6 +9,7 @@ public class touchrace : MonoBehaviour {
 	public Touch touch;
 	GameObject engine;
 	int myTouchCount;
+	int fingerId = -1;
 	public AudioClip adio;
 	[HideInInspector]
 	public DriveScript driveScript;
@@ -30,7 +31,7 @@ public class touchrace : MonoBehaviour {
 				for (int i = 0; i < Input.touchCount; i++) 
 		{
 			touch = Input.GetTouch(i);
-			
+			if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == fingerId) fingerId = -1;
 				myRay = Camra.ScreenPointToRay (touch.position);
 			if (Physics.Raycast (myRay, out hit)) {
 				if(Input.GetTouch(i).phase == TouchPhase.Began && hit.collider.gameObject ==this.gameObject)
@@ -80,6 +81,7 @@ public class touchrace : MonoBehaviour {
 			if (Physics.Raycast (myRay, out hit)) {
 				if(Input.GetTouch(i).phase == TouchPhase.Began && hit.collider.gameObject ==this.gameObject)
 			{
+				fingerId = touch.fingerId;
 				driveScript.engineStart=1f;
 				driveScript. raceOn= true;
 								
@@ -88,7 +90,8 @@ public class touchrace : MonoBehaviour {
 			}
 				}
 			
-				if (Input.GetTouch (i).phase == TouchPhase.Ended && hit.collider != null && hit.collider.gameObject ==this.gameObject) {
+				if ((Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) && touch.fingerId == fingerId) {
+								fingerId = -1;
 								GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 1f);
 								driveScript.accelerator = 0;
 								driveScript. raceOn= false;
