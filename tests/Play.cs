@@ -32,9 +32,7 @@ public class Play
     /// <summary>A new run from the splash into the level, unlocked for it.</summary>
     public static Play InLevel(int level, string platform = null, string screen = null)
     {
-        var play = new Play(platform, screen);
-        PlayerPrefs.SetInt("UnlockedLevel", level);
-        play.Do("wait 10.1", "click Play", "wait 2.1");
+        var play = AtLevelSelection(level, platform, screen);
         if (level > 10) play.Do("tap right");
         play.Do("click Level" + level, "wait 0.02");
         return play;
@@ -70,9 +68,9 @@ public class Play
     public static GameObject Object(string name) { return Scenes.Find(name); }
 
     /// <summary>A new run through the splash and the menu's Play into the level selection.</summary>
-    public static Play AtLevelSelection(int unlocked = 0)
+    public static Play AtLevelSelection(int unlocked = 0, string platform = null, string screen = null)
     {
-        var play = new Play();
+        var play = new Play(platform, screen);
         if (unlocked > 0) PlayerPrefs.SetInt("UnlockedLevel", unlocked);
         play.Do("wait 10.1", "click Play", "wait 2.1");
         return play;
