@@ -23,8 +23,8 @@ public class ConvertToTrain : MonoBehaviour
         if (Physics.Raycast(mouseRay, out hit) && Input.GetMouseButtonDown(0) && hit.collider.gameObject == gameObject) {
             audio.Play();
             car.transform.parent = null;
-            car.gameObject.rigidbody.useGravity = true;
-            car.gameObject.rigidbody.isKinematic = false;
+            car.rigidbody.useGravity = true;
+            car.rigidbody.isKinematic = false;
             car.transform.GetComponent<DriveScript>().releaseBreak();
 
             car.transform.localScale = new Vector3(car.transform.localScale.x - 0.0001f, car.transform.localScale.y, car.transform.localScale.z);

@@ -26,7 +26,7 @@ public class DriveScript : MonoBehaviour {
 
     void Awake()
     {
-        trasform = new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z);
+        trasform = transform.localScale;
     }
 
     private void Start()
@@ -73,7 +73,6 @@ public class DriveScript : MonoBehaviour {
     {
         gameObject.transform.rigidbody.centerOfMass = centerOfMass;
         Vector3 fwd = transform.TransformDirection(Vector3.up);
-        Vector3 fwds = transform.TransformDirection(Vector3.forward);
         if (Physics.Raycast(transform.position, -fwd, out hit))
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
@@ -87,7 +86,7 @@ public class DriveScript : MonoBehaviour {
                 this.applyBreak();
                 checkLevels();
                 hit.collider.gameObject.SetActive(false);
-                transform.localScale = new Vector3(transform.localScale.x - (float)(0.0001), transform.localScale.y, transform.localScale.z);
+                transform.localScale = new Vector3(transform.localScale.x - 0.0001f, transform.localScale.y, transform.localScale.z);
             }
           
             if (hit.collider.gameObject.tag == "endPosition")
@@ -166,13 +165,13 @@ public class DriveScript : MonoBehaviour {
     IEnumerator Delay()
     {
         yield return new WaitForSeconds(2);
-        transform.localScale = new Vector3(transform.localScale.x + (float)(0.0001), transform.localScale.y, transform.localScale.z);
+        transform.localScale = new Vector3(transform.localScale.x + 0.0001f, transform.localScale.y, transform.localScale.z);
     }
 
 
     public void applyBreak()
     {
-        this.brake = this.rigidbody.mass * 1f;
+        this.brake = this.rigidbody.mass;
     }
 
     public void releaseBreak()
@@ -201,7 +200,7 @@ public class DriveScript : MonoBehaviour {
 
     private WheelCollider GetCollider(int n)
     {
-        return (WheelCollider)wheels[n].transform.gameObject.GetComponent("WheelCollider");
+        return wheels[n].GetComponent<WheelCollider>();
     }
 
     public void checkLevels()

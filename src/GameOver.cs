@@ -43,15 +43,15 @@ public class GameOver : MonoBehaviour
         if (PlayerPrefs.GetString("GameOver") == "TimeUp") {
             GoogleAnalytics.instance.LogScreen("TimeUp" + PlayerPrefs.GetInt("Level"));
             GetComponent<AudioSource>().PlayOneShot(gameoverclip);
-            earningTxt.transform.GetComponent<TextMesh>().text = 0.ToString();
-            timeTxt.transform.GetComponent<TextMesh>().text= (0+"sec").ToString();
+            earningTxt.transform.GetComponent<TextMesh>().text = "0";
+            timeTxt.transform.GetComponent<TextMesh>().text= "0sec";
             timeUp.SetActive(true);
         }
         if (PlayerPrefs.GetString("GameOver") == "Crash") {
 			GoogleAnalytics.instance.LogScreen("Crash" + PlayerPrefs.GetInt("Level"));
             GetComponent<AudioSource>().PlayOneShot(gameoverclip);
-            earningTxt.transform.GetComponent<TextMesh>().text = 0.ToString();
-            timeTxt.transform.GetComponent<TextMesh>().text=(0+"sec").ToString();
+            earningTxt.transform.GetComponent<TextMesh>().text = "0";
+            timeTxt.transform.GetComponent<TextMesh>().text="0sec";
             crash.SetActive(true);
         }
         if (PlayerPrefs.GetString("GameOver") == "LevelComplete") {
@@ -61,7 +61,7 @@ public class GameOver : MonoBehaviour
 
                 totalEarning = PlayerPrefs.GetInt("TotalEarning") + PlayerPrefs.GetInt("Earning");
 
-                timeTxt.transform.GetComponent<TextMesh>().text=(PlayerPrefs.GetInt("Timeee")+"sec").ToString();
+                timeTxt.transform.GetComponent<TextMesh>().text=PlayerPrefs.GetInt("Timeee")+"sec";
                 earningTxt.transform.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("TotalEarning").ToString();
 
                 totalEarningTxt.transform.GetComponent<TextMesh>().text = " $ "+ PlayerPrefs.GetInt("TotalEarning");

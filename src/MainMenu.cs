@@ -27,7 +27,7 @@ public class MainMenu : MonoBehaviour {
 
 		GoogleAnalytics.instance.LogScreen ("Main Menu");
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         PlayerPrefs.SetInt("check", 0); 
 
         PlayerPrefs.SetInt("Vehicle", 1);

@@ -17,12 +17,9 @@ public class Multires : MonoBehaviour
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-        render = GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
-
-        Vector3 pos = Camera.main.WorldToScreenPoint(render.transform.localScale);
+        render = GetComponent<SpriteRenderer>();
 
         float a = transform.localScale.x;
-        float b = transform.localScale.y;
 
         float c2 = a * 480.0f /800.0f * xa / ya;
 

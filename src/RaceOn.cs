@@ -16,7 +16,7 @@ public class RaceOn : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        driveScript = (DriveScript)Vehicle.GetComponent("DriveScript");
+        driveScript = Vehicle.GetComponent<DriveScript>();
     }
 
     // Update is called once per frame

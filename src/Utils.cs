@@ -11,14 +11,12 @@ public class Utils
 	}
 	public static float getX(float valX)
 	{
-		float myValX = ((float)(valX / 800) * 100);
-		return  ((myValX / 100) * Screen.width);
+		return valX / 800 * Screen.width;
 	}
 	
 	public static float getY(float valY)
 	{
-		float myValY = ((float)(valY / 480) * 100);
-		return ((myValY / 100) * Screen.height);
+		return valY / 480 * Screen.height;
 	}
 	
 	public bool isBackKeyPressed()

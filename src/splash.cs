@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Runtime.Serialization.Formatters.Binary;
-using System.Xml.Serialization;
 
 public class splash : MonoBehaviour {
 		
@@ -10,7 +8,7 @@ public class splash : MonoBehaviour {
 		GoogleAnalytics.instance.LogScreen("Splash");
 		
 		StartCoroutine("Delay");
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	}
 	

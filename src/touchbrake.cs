@@ -105,56 +105,56 @@ public class touchbrake : MonoBehaviour {
 			
 			Vehicle = GameObject.Find("Passied");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 3)
 		{
 			
 			Vehicle = GameObject.Find("Lolvo");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 4)
 		{
 			
 			Vehicle = GameObject.Find("Lingo");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 5)
 		{
 			
 			Vehicle = GameObject.Find("Van");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 6)
 		{
 			
 			Vehicle = GameObject.Find("Tractor");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 7)
 		{
 			
 			Vehicle = GameObject.Find("QuadBike");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 8)
 		{
 			
 			Vehicle = GameObject.Find("Truck");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 		if(PlayerPrefs.GetInt("Vehicle") == 9)
 		{
 			
 			Vehicle = GameObject.Find("SUV");
 			
-			driveScript = Vehicle.GetComponent("DriveScript") as DriveScript;
+			driveScript = Vehicle.GetComponent<DriveScript>();
 		}
 	}
 }

@@ -70,9 +70,7 @@ namespace UnityEngine
         public string text = "";
     }
 
-    public class Renderer : Component { }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Color color = Color.white;
     }
