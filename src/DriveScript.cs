@@ -20,7 +20,7 @@ public class DriveScript : MonoBehaviour {
     public float divider = 10f;
     public Vector3 centerOfMass;
     private GameObject hudCameraObj;
-    private int Platform;
+    private RuntimePlatform Platform;
     private GameObject gameplay;
     public Vector3 trasform;
 
@@ -65,15 +65,15 @@ public class DriveScript : MonoBehaviour {
         }
 
         gameObject.transform.rigidbody.centerOfMass = new Vector3(0, -0.3f, -0.5f);
-        Platform = (int)Application.platform;
+        Platform = Application.platform;
         hudCameraObj = GameObject.Find("Hud Camera");
     }
 
     private void Update()
     {
         gameObject.transform.rigidbody.centerOfMass = centerOfMass;
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
-        if (Physics.Raycast(transform.position, -fwd, out hit))
+        Vector3 up = transform.TransformDirection(Vector3.up);
+        if (Physics.Raycast(transform.position, -up, out hit))
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
             if (hit.collider.gameObject.tag == "startPosition")
@@ -113,7 +113,7 @@ public class DriveScript : MonoBehaviour {
             }
         }
         power = accelerator * enginePower * engineStart;
-        if (Platform == 7)
+        if (Platform == RuntimePlatform.WindowsEditor)
         {
             power = Input.GetAxis("Vertical") * enginePower;
             steer = Input.GetAxis("Horizontal") * maxSteer;

@@ -72,11 +72,11 @@ public class MainMenu : MonoBehaviour {
 
     public void SendFeedbackMail()
     {
-        string versionNo = "com.galbenia.garbagetrucksimulator";
+        string packageName = "com.galbenia.garbagetrucksimulator";
         AndroidJavaClass ajc = new AndroidJavaClass("com.oas.emailcompose.EmailActivity");
         AndroidJavaObject jo = ajc.CallStatic<AndroidJavaObject>("instance");
 
-        jo.Call("sendEmail", "Garbage Truck Simulator", versionNo, " 1, 1.0 ", "support@mail.example");
+        jo.Call("sendEmail", "Garbage Truck Simulator", packageName, " 1, 1.0 ", "support@mail.example");
     }
 
     public void Play() {

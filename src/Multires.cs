@@ -3,31 +3,29 @@ using UnityEngine;
 public class Multires : MonoBehaviour
 {
 
-    private float x;
-    private float y;
+    private float layoutWidth;
+    private float layoutHeight;
     private SpriteRenderer render;
 
     void Start()
     {
-        x = 800;
-        y = 480;
+        layoutWidth = 800;
+        layoutHeight = 480;
 
-        float xa = Screen.width;
-        float ya = Screen.height;
+        float screenWidth = Screen.width;
+        float screenHeight = Screen.height;
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
         render = GetComponent<SpriteRenderer>();
 
-        float a = transform.localScale.x;
+        float scaleX = transform.localScale.x * layoutHeight / layoutWidth * screenWidth / screenHeight;
 
-        float c2 = a * 480.0f /800.0f * xa / ya;
+        transform.localScale = new Vector3(scaleX, transform.localScale.y, transform.localScale.z);
 
-        transform.localScale = new Vector3(c2, transform.localScale.y, transform.localScale.z);
+        float positionX = transform.localPosition.x * layoutHeight / layoutWidth * screenWidth / screenHeight;
 
-        float c3 = transform.localPosition.x * 480.0f / 800.0f * xa / ya;
-
-        transform.localPosition = new Vector3( c3 ,transform.localPosition.y ,transform.localPosition.z);
+        transform.localPosition = new Vector3( positionX ,transform.localPosition.y ,transform.localPosition.z);
     }
 
 }

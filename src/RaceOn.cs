@@ -6,7 +6,7 @@ public class RaceOn : MonoBehaviour
     private RaycastHit hit;
     private Ray myRay;
     public Touch touch;
-    private int myTouchCount;
+    private int myTouchIndex;
     private int fingerId = -1;
     [HideInInspector]
     public GameObject Vehicle;

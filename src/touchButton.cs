@@ -12,7 +12,7 @@ public class touchButton : MonoBehaviour {
 	public Touch touch;
 	public GameObject[] gearPositions;
 	public GameObject pauseDialog;
-	int myTouchCount;
+	int myTouchIndex;
 	public AudioClip adio;
 	void Start () {
 		PlayerPrefs.SetInt("gearState",0);
@@ -43,9 +43,9 @@ public class touchButton : MonoBehaviour {
 			{
 				if(touch.phase == TouchPhase.Began)
 				{
-					myTouchCount = i;
+					myTouchIndex = i;
 				}
-				if (myTouchCount == i) 
+				if (myTouchIndex == i) 
 				{
 					if (touch.phase == TouchPhase.Ended)
 					{ 

@@ -7,7 +7,7 @@ public class touchHorn : MonoBehaviour {
 	RaycastHit hit;
 	Ray myRay;
 	public Touch touch;
-	int myTouchCount;
+	int myTouchIndex;
 	int fingerId = -1;
 	public AudioClip adio;
 	void Start () {

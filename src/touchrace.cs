@@ -8,7 +8,7 @@ public class touchrace : MonoBehaviour {
 	Ray myRay;
 	public Touch touch;
 	GameObject engine;
-	int myTouchCount;
+	int myTouchIndex;
 	int fingerId = -1;
 	public AudioClip adio;
 	[HideInInspector]
