@@ -77,7 +77,7 @@ public class PauseMenuScript : MonoBehaviour
     void Update()
     {
         totaltime = totaltime - Time.deltaTime;
-        if ((totaltime) < 0)
+        if (totaltime < 0)
         {
 
             PlayerPrefs.SetString("GameOver", "TimeUp");

@@ -64,7 +64,7 @@ public class VehicleChange : MonoBehaviour {
             // does not cycle repeatedly.
             if (Input.GetMouseButtonDown(0))
             {
-                if ((hit.collider.gameObject) == this.gameObject)
+                if (hit.collider.gameObject == this.gameObject)
                 {
 					audio.Play();
 					checkLevels();
