@@ -5,7 +5,6 @@ public class Multires : MonoBehaviour
 
     private float layoutWidth;
     private float layoutHeight;
-    private SpriteRenderer render;
 
     void Start()
     {
@@ -16,8 +15,6 @@ public class Multires : MonoBehaviour
         float screenHeight = Screen.height;
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-
-        render = GetComponent<SpriteRenderer>();
 
         float scaleX = transform.localScale.x * layoutHeight / layoutWidth * screenWidth / screenHeight;
 
